@@ -1,0 +1,9 @@
+namespace TubeStar
+{
+    public class Video
+    {
+        public string Name { get; set; }
+
+        public VideoCategory Category { get; set; }
+    }
+}
