@@ -101,7 +101,7 @@ namespace WebServices
                 SetData (context);
             } else if (request.HttpMethod == "GET" && path.EndsWith ("/search")) {
                 Search (context);
-            } else if (request.HttpMethod == "GET" && path.EndsWith ("/default.jpg") && Catalogue.Any (v => path.EndsWith ("/" + v [0] + "/default.jpg"))) {
+            } else if (request.HttpMethod == "GET" && Catalogue.Any (v => path.EndsWith ("/" + v [0] + "/default.jpg"))) {
                 Answer (context, 200, "image/bmp", BlankImage ());
             } else {
                 Answer (context, 404, "text/plain", Encoding.UTF8.GetBytes ("Not found"));
