@@ -119,8 +119,8 @@ namespace TubeStar
             var dialogResult = dialog.ShowDialog ();
             if (dialogResult.HasValue && dialogResult.Value) {
                 File.WriteAllText (dialog.FileName , xml);
+                DialogResult = true;
             }
-            DialogResult = true;
         }
 
         private void CancelButton_Click(object sender, RoutedEventArgs e)
