@@ -23,9 +23,9 @@ namespace TubeStar
             // Values marked with CommentAttribute are left out, so _index counts positions in this
             // list, not enum values. Populate needs at least one entry.
             _englishIndexList = new List<EnglishStrings>();
-            foreach (var item in Enum.GetValues(typeof(EnglishStrings))) {
-                if (!EnumHelpers.HasAttribute<CommentAttribute>((EnglishStrings)item)) {
-                    _englishIndexList.Add ((EnglishStrings)item);
+            foreach (EnglishStrings item in Enum.GetValues(typeof(EnglishStrings))) {
+                if (!EnumHelpers.HasAttribute<CommentAttribute>(item)) {
+                    _englishIndexList.Add (item);
                 }
             }
             Populate ();
