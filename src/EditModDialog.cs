@@ -111,13 +111,11 @@ namespace TubeStar
         {
             SaveCurrent ();
             var xml = Languages.SerializeTranslation (_translation);
-            var initialDirectory = AppDomain.CurrentDomain.BaseDirectory + "Mods";
             var dialog = new SaveFileDialog ();
-            dialog.InitialDirectory = initialDirectory;
+            dialog.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory + "Mods";
             dialog.DefaultExt = ".xml";
             dialog.Filter = "XML Files (*.xml)|*.xml";
-            var dialogResult = dialog.ShowDialog ();
-            if (dialogResult.HasValue && dialogResult.Value) {
+            if (dialog.ShowDialog () == true) {
                 File.WriteAllText (dialog.FileName , xml);
                 DialogResult = true;
             }
