@@ -53,7 +53,7 @@ namespace TubeStar
             txtTranslation.Text = _translation.ContainsKey (english) ? _translation [english] : string.Empty;
             Keyboard.Focus (txtTranslation);
             txtTranslation.SelectAll();
-            // Shown 1-based: index 0 of 250 reads "1 / 250".
+            // Shown 1-based: index 0 reads "1 / count".
             lblPosition.Text = string.Format ("{0} / {1}", _index + 1, _englishIndexList.Count);
         }
 
@@ -84,8 +84,7 @@ namespace TubeStar
         {
             SaveCurrent ();
             _index--;
-            // Previous on the first entry jumps to the last. With 300 entries, index 0 goes to
-            // 299.
+            // Previous on the first entry jumps to the last.
             if (_index < 0) {
                 _index = _englishIndexList.Count - 1;
             }
